@@ -29,12 +29,9 @@ public class Constants : LM_Singleton<Constants> {
     public Color WhiteColor = Color.white;
     public Color BlackColor = Color.black;
 
-	/// <summary>
-	/// Color takes floats in 0..1, so components above 1 are not scaled down to the 0..255 range.
-	/// </summary>
-	public Color RedColor = new Color (12, 35, 66, 255);
-    public Color GreenColor = new Color (7, 71, 115, 255);
-    public Color GreyColor = new Color (210, 210, 210, 255);
-    public Color YellowColor = new Color (252, 248, 239, 255);
-	public Color DarkBlueColor = new Color (2, 99, 35, 255);
+	public Color RedColor = new Color32 (12, 35, 66, 255);
+    public Color GreenColor = new Color32 (7, 71, 115, 255);
+    public Color GreyColor = new Color32 (210, 210, 210, 255);
+    public Color YellowColor = new Color32 (252, 248, 239, 255);
+	public Color DarkBlueColor = new Color32 (2, 99, 35, 255);
 }
