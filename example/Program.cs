@@ -45,7 +45,7 @@ public class Host : IDisposable {
         int nth = 1;
         float seconds = 0;
         var key = KeyCode.None;
-        if (command == "tap" && words.Length > 1 && (words.Length == 2 || int.TryParse(words[2], out nth))) {
+        if (command == "tap" && words.Length > 1 && (words.Length == 2 || int.TryParse(words[2], out nth) && nth > 0)) {
             var button = Root.GetComponentsInChildren<Button>().Where(b => b.gameObject.name == words[1]).Skip(nth - 1).FirstOrDefault();
             if (button == null) {
                 Console.WriteLine("no active button " + words[1] + (nth > 1 ? " " + nth : ""));

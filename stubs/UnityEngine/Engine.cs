@@ -24,11 +24,11 @@ namespace UnityEngine {
         public static void Frame(float seconds = 0, KeyCode key = KeyCode.None) {
             Now += seconds;
             Pressed = key;
-            foreach (var behaviour in Behaviours().Where(b => !b.started)) {
+            foreach (var behaviour in Behaviours().Where(b => !b.started && b.gameObject.activeInHierarchy)) {
                 behaviour.started = true;
                 behaviour.Call("Start");
             }
-            foreach (var behaviour in Behaviours()) {
+            foreach (var behaviour in Behaviours().Where(b => b.gameObject.activeInHierarchy)) {
                 behaviour.Call("Update");
             }
             foreach (var due in Waiting.Where(w => w.at <= Now).ToList()) {
