@@ -35,7 +35,8 @@ public static class Scene {
         var background = ImageOf("Background", detail.transform, "background");
         var holder = Child("Content", detail.transform);
         Set(detail, "_backgroundImage", background, "_summaryText", Add<Text>("Summary", holder.transform),
-            "_excerciseText", Add<Text>("ExerciseText", holder.transform), "_moreText", Add<Text>("More", holder.transform), "_linkText", Add<Text>("Origin", holder.transform),
+            "_excerciseText", Add<Text>("ExerciseText", holder.transform), "_moreText", Add<Text>("More", holder.transform),
+            "_linkText", Add<Text>("Origin", holder.transform),
             "_squareImage", ImageOf("SquarePicture", holder.transform, null),
             "_horizontalImage", ImageOf("PortraitPicture", holder.transform, null),
             "_holder", holder);
@@ -105,7 +106,6 @@ public static class Scene {
 
     private static Selector SelectorPage(Transform canvas, ExercizeScriptableObject asset) {
         var selector = Add<Selector>("Selector", canvas);
-        var sheep = Placeholder("sheep");
         var search = ButtonWithImage("Search", selector.transform, "search_button");
         var searchText = Add<Text>("SearchText", search.transform);
         searchText.text = "Search";
@@ -124,9 +124,10 @@ public static class Scene {
             return Set(toggle, "_image", toggle.gameObject.AddComponent<Image>(),
                 "_activeSprite", Placeholder("place_" + place + "_on"), "_inactiveSprite", Placeholder("place_" + place + "_off"));
         }).ToList();
+        var sheep = ImageOf("SelectorSheep", selector.transform, "sheep");
         return Set(selector, "_searchButton", search, "_searchButtonText", searchText, "_exercizeScriptable", asset,
             "_text", Add<Text>("Hint", selector.transform), "_feelingToggles", feelings, "_placeToggles", places,
-            "_selectorSheep", ImageOf("SelectorSheep", selector.transform, "sheep"), "_sheepSprite", sheep);
+            "_selectorSheep", sheep, "_sheepSprite", sheep.sprite);
     }
 
     /// <summary>The books page: each book's name and a button that opens its link.</summary>
