@@ -34,7 +34,7 @@ public class LM_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 
 				// WE MARK IT SO IT WONT GET DESTROYED
 				if(_instance != null){
-					DontDestroyOnLoad( _instance.transform.parent );
+					DontDestroyOnLoad( _instance.transform.root );
 				}
 
 				return _instance;
