@@ -20,6 +20,15 @@ public class LM_Text : MonoBehaviour
 		LM_Singleton<LM_LanguageManager>.Instance.OnLanguageChangedEvent += OnChangedEvent;
 	}
 
+	// THE MANAGER OUTLIVES THIS TEXT, SO IT MUST LET GO OF IT.
+	void OnDestroy ()
+	{
+		LM_LanguageManager languageManager = LM_Singleton<LM_LanguageManager>.Instance;
+		if(languageManager != null){
+			languageManager.OnLanguageChangedEvent -= OnChangedEvent;
+		}
+	}
+
 	// ON LANGUAGE HAS CHANGED. REFETCH LANGUAGE VALUES. 
 	private void OnChangedEvent(Language language){
 		Invalidate();
@@ -43,7 +52,7 @@ public class LM_Text : MonoBehaviour
 
 		// Upper-casing happens after lookup, so the resource file keeps its original case.
 		if(extras.toUppers){
-			text = text.ToUpper();
+			text = text?.ToUpper();
 		}
 
 		uiText.text = text;

@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class LocalisationTests : AppTest {
@@ -33,12 +35,17 @@ public class LocalisationTests : AppTest {
     }
 
     [Fact]
-    public void SetLanguageRefreshesLocalizedTextsUpperCased() {
-        using var host = Start();
-        host.Run("lang DE");
-        Assert.Equal(new[] { "ÜBUNGEN" }, Values(host, "Tab_0_Text"));
-        host.Run("lang EN");
-        Assert.Equal(new[] { "EXERCISES" }, Values(host, "Tab_0_Text"));
+    public void SetLanguageRefreshesLocalizedTextsUpperCasedUntilTheyAreDestroyed() {
+        Text tab;
+        using (var host = Start()) {
+            host.Run("lang DE");
+            Assert.Equal(new[] { "ÜBUNGEN" }, Values(host, "Tab_0_Text"));
+            host.Run("lang EN");
+            Assert.Equal(new[] { "EXERCISES" }, Values(host, "Tab_0_Text"));
+            tab = host.Root.GetComponentsInChildren<Text>().First(t => t.gameObject.name == "Tab_0_Text");
+        }
+        LM_LanguageManager.Instance.SetLanguage(Language.DE);
+        Assert.Equal("EXERCISES", tab.text);
     }
 
     [Fact]
