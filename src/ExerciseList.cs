@@ -73,7 +73,7 @@ public class ExerciseList : Mainpage {
         }
 
         // Re-order exercise list
-        List<Exercise> tmpList = _exercizeScriptableObject.ExersizeList.
+        List<Exercise> tmpList = _exercizeScriptableObject.ExersizeList.OrderBy(e => e.Id).
             OrderByDescending(e => e.Favorited).ToList ();
 
         for(int i=0; i <tmpList.Count; i++){

@@ -40,7 +40,7 @@ public class Header : MonoBehaviour {
 
         _title.color = colorText;
         _title.text = LM_LanguageManager.Instance.GetString 
-			(Constants.ExerciseNamePrefix + id).ToUpper ();
+			(Constants.ExerciseNamePrefix + id)?.ToUpper ();
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class Header : MonoBehaviour {
         _favoriteButton.gameObject.SetActive (false);
 
         _title.color = colorText;
-        _title.text = LM_LanguageManager.Instance.GetString (title).ToUpper ();
+        _title.text = LM_LanguageManager.Instance.GetString (title)?.ToUpper ();
     }
 
 	void Start () {

@@ -63,8 +63,8 @@ public class LM_LanguageManager : LM_Singleton<LM_LanguageManager>
 		#if UNITY_EDITOR
 		return Language.DE;
 		#else
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("java/util/Locale");
-		AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault");
+		using AndroidJavaClass androidJavaClass = new AndroidJavaClass("java/util/Locale");
+		using AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault");
 		string languageCode = androidJavaObject.Call<string>("getISO3Language");
 		if(languageCode.ToLower() == "deu"){
 			return Language.DE;

@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace UnityEngine {
 
-    public class AndroidJavaObject {
+    public class AndroidJavaObject : IDisposable {
         private readonly CultureInfo _locale;
 
         internal AndroidJavaObject(CultureInfo locale) {
@@ -17,6 +17,10 @@ namespace UnityEngine {
                 throw new NotSupportedException(methodName);
             }
             return (T)(object)_locale.ThreeLetterISOLanguageName;
+        }
+
+        /// <summary>No Java reference is held here, so there is nothing to release.</summary>
+        public void Dispose() {
         }
     }
 
