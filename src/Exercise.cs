@@ -62,7 +62,7 @@ public class Exercise {
     public override string ToString() {
 		StringBuilder strb = new StringBuilder ();
 		strb.AppendLine (Id.ToString ()).
-		AppendLine (LM_LanguageManager.Instance.GetString("Exercise_Name_" + Id)).
+		AppendLine (LM_LanguageManager.Instance.GetString(Constants.ExerciseNamePrefix + Id)).
         AppendLine (Favorited.ToString ());
 		return strb.ToString ();
 	}

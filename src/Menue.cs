@@ -38,7 +38,7 @@ public class Menue : MonoBehaviour {
         // Setup
         _pageList.ForEach (p => p.SetVisible(false));
 		// Header keys are "Header_" plus tab index, e.g. tab 2 uses "Header_2".
-		_header.Init (LM_Singleton<Constants>.Instance.GreenColor, "Header_" + _currIndex);
+		_header.Init (LM_Singleton<Constants>.Instance.GreenColor, Constants.HeaderNamePrefix + _currIndex);
         _pageList[_currIndex].SetVisible(true);
 
 		_tabbarButtonList [_currIndex].Text.color = LM_Singleton<Constants>.Instance.RedColor;
@@ -93,7 +93,7 @@ public class Menue : MonoBehaviour {
         _tabbarButtonList [_currIndex].Image.sprite = _tabbarButtonList [_currIndex].Inactive;
 
 		_currIndex = id;
-		_header.Init (LM_Singleton<Constants>.Instance.GreenColor, "Header_" + _currIndex);
+		_header.Init (LM_Singleton<Constants>.Instance.GreenColor, Constants.HeaderNamePrefix + _currIndex);
 		_pageList[_currIndex].SetVisible(true);
 
 		_tabbarButtonList [_currIndex].Text.color = LM_Singleton<Constants>.Instance.RedColor;
@@ -107,7 +107,7 @@ public class Menue : MonoBehaviour {
         if (_detailPage.gameObject.activeInHierarchy) {
             _detailPage.gameObject.SetActive (false); 
             _tabbar.SetActive (true);
-			_header.Init (LM_Singleton<Constants>.Instance.GreenColor, "Header_" + _currIndex);
+			_header.Init (LM_Singleton<Constants>.Instance.GreenColor, Constants.HeaderNamePrefix + _currIndex);
             // Favourites may have changed on the detail page, so the list is re-sorted on return.
             _exerciseList.OrderEntries();
         } else {
@@ -127,7 +127,7 @@ public class Menue : MonoBehaviour {
 		_toastImage.color = _currExercise.ColorText;
 		// "Toast_1" is shown after favouriting, "Toast_2" after unfavouriting.
 		_toastText.text = LM_LanguageManager.Instance.
-			GetString("Toast_" + (_currExercise.Favorited ? "1" : "2"));
+			GetString(Constants.ToastPrefix + (_currExercise.Favorited ? "1" : "2"));
 
 		// A running toast is not restarted; its text updates but the timer keeps the first start.
 		if (!_toastIsRunning) {

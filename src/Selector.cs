@@ -188,17 +188,17 @@ public class Selector : Mainpage
 
         if (_feelingsList.Count == 0 && _placeList.Count == 0)
         {
-            _text.text = LM_LanguageManager.Instance.GetString("Selector_Message_1");
+            _text.text = LM_LanguageManager.Instance.GetString(Constants.SelectorMessagePrefix + 1);
         }
 
         if (_feelingsList.Count > 0 && _placeList.Count == 0)
         {
-            _text.text = LM_LanguageManager.Instance.GetString("Selector_Message_2");
+            _text.text = LM_LanguageManager.Instance.GetString(Constants.SelectorMessagePrefix + 2);
         }
 
         if (_feelingsList.Count == 0 && _placeList.Count > 0)
         {
-            _text.text = LM_LanguageManager.Instance.GetString("Selector_Message_3");
+            _text.text = LM_LanguageManager.Instance.GetString(Constants.SelectorMessagePrefix + 3);
         }
 
         // Disabled look by default, overridden below only when both lists are non-empty.
@@ -209,7 +209,7 @@ public class Selector : Mainpage
         {
             _searchButton.image.color = Constants.Instance.RedColor;
             _searchButtonText.color = Constants.Instance.WhiteColor;
-            _text.text = LM_LanguageManager.Instance.GetString("Selector_Message_4");
+            _text.text = LM_LanguageManager.Instance.GetString(Constants.SelectorMessagePrefix + 4);
 
             _isReadyToSearch = true;
             SearchExercise();
