@@ -153,8 +153,7 @@ public class LM_ResourceManager : LM_Singleton<LM_ResourceManager>
 	/// <returns>The sprite.</returns>
 	/// <param name="pathToImage">Path to image.</param>
 	public Sprite LoadSprite( string pathToImage){
-		Sprite sprite = Resources.Load<Sprite>(pathToImage);
-		return sprite;
+		return Resources.Load<Sprite>(pathToImage);
 	}
 
 
@@ -171,8 +170,7 @@ public class LM_ResourceManager : LM_Singleton<LM_ResourceManager>
 			Debug.LogWarning("LoadPrefab failed, the prefab could not be found: " + nameAndPath);
 			return null;
 		}
-		GameObject instance = GameObject.Instantiate(prefab) as GameObject;
-		return instance;
+		return GameObject.Instantiate(prefab);
 	}
 
 

@@ -59,8 +59,7 @@ public class Selector : Mainpage
         {
             // A fresh local for each iteration, so each listener captures its own toggle rather
             // than the last one.
-            var index = i;
-            var element = _feelingToggles[index];
+            var element = _feelingToggles[i];
             element.Init();
             element.Button.onClick.RemoveAllListeners();
             element.Button.onClick.AddListener(() => FeelingListTabClicked(element));
@@ -68,8 +67,7 @@ public class Selector : Mainpage
 
         for (int i = 0; i < _placeToggles.Count; i++)
         {
-            var index = i;
-            var element = _placeToggles[index];
+            var element = _placeToggles[i];
             element.Init();
             element.Button.onClick.RemoveAllListeners();
             element.Button.onClick.AddListener(() => PlacesListTabClicked(element));
