@@ -29,35 +29,35 @@ public class ExerciseList : Mainpage {
 			go.transform.SetParent(_objectHolder.transform);
             go.transform.localScale = Vector3.one;
 
-            ExerciseListEntry tmpExercise = 
+            ExerciseListEntry entry = 
                 go.GetComponent <ExerciseListEntry>();
 
-            tmpExercise.Init (tmpList[i]);
+            entry.Init (tmpList[i]);
 
             // Setup button events
-            tmpExercise.Button.onClick.RemoveAllListeners();
-            tmpExercise.FavoriteButton.onClick.RemoveAllListeners();
+            entry.Button.onClick.RemoveAllListeners();
+            entry.FavoriteButton.onClick.RemoveAllListeners();
 
             // Copy of the loop index so each closure captures its own value instead of the final
             // count.
-            int id = i;
-            tmpExercise.FavoriteButton.onClick.AddListener(()=> {
-                FavoriteExercise(tmpExercise, tmpList[id]);
+            int index = i;
+            entry.FavoriteButton.onClick.AddListener(()=> {
+                FavoriteExercise(entry, tmpList[index]);
             });
 
-            tmpExercise.Button.onClick.AddListener(()=> {
-                OnEntryClicked(tmpList[id]);
+            entry.Button.onClick.AddListener(()=> {
+                OnEntryClicked(tmpList[index]);
             });
 
-			_exerciseList.Add (tmpExercise);
+			_exerciseList.Add (entry);
         }
 		IsInit = true;
     }
 
-	private void FavoriteExercise (ExerciseListEntry tmpExercise, 
+	private void FavoriteExercise (ExerciseListEntry entry, 
         Exercise exercise) {
 		exercise.Favorited = !exercise.Favorited;
-		tmpExercise.SetFavorite ();
+		entry.SetFavorite ();
 
         OrderEntries();
 	}
@@ -81,13 +81,13 @@ public class ExerciseList : Mainpage {
             _exerciseList[i].FavoriteButton.onClick.RemoveAllListeners();
             _exerciseList[i].Init (tmpList[i]);
 
-            int id = i;
+            int index = i;
             _exerciseList[i].FavoriteButton.onClick.AddListener(()=> {
-                FavoriteExercise(_exerciseList[id], tmpList[id]);
+                FavoriteExercise(_exerciseList[index], tmpList[index]);
             });
 
             _exerciseList[i].Button.onClick.AddListener(()=> {
-                OnEntryClicked(tmpList[id]);
+                OnEntryClicked(tmpList[index]);
             });
         }
     }

@@ -57,17 +57,17 @@ public class Intro : MonoBehaviour {
     /// intro seen.
     /// </summary>
     public void NextSlider () {
-        int tmp = _currentSlide + 1;
-        if (tmp < SlidesMaxIndex) {
-            SetSlide (tmp);
+        int nextSlide = _currentSlide + 1;
+        if (nextSlide < SlidesMaxIndex) {
+            SetSlide (nextSlide);
         }
-		else if (tmp == SlidesMaxIndex) {
-			SetSlide(tmp);
+		else if (nextSlide == SlidesMaxIndex) {
+			SetSlide(nextSlide);
 
             // Change button action on last page
             _nextButtonText.text = LM_LanguageManager.Instance.GetString(
                 Constants.IntroButtonGo);
-        } else if (tmp > SlidesMaxIndex) {
+        } else if (nextSlide > SlidesMaxIndex) {
             SetIntroSeen();
         }
         // Increments even past the end, so further calls keep hitting the seen branch.

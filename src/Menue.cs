@@ -54,10 +54,10 @@ public class Menue : MonoBehaviour {
         // Setup Tabbar icons events
         for(int i=0; i<_tabbarButtonList.Count; i++) {
             // Per-iteration copy so each tab button switches to its own index.
-            int tmp = i;
+            int index = i;
             _tabbarButtonList[i].Button.onClick.RemoveAllListeners();
             _tabbarButtonList[i].Button.onClick.AddListener(() => {
-                SwitchTab(tmp);
+                SwitchTab(index);
             });
         }
     }
@@ -87,12 +87,12 @@ public class Menue : MonoBehaviour {
     /// <summary>
     /// Restyles the old tab before changing the index, as the index is what selects it.
     /// </summary>
-    private void SwitchTab (int id) {
+    private void SwitchTab (int index) {
         _pageList [_currIndex].SetVisible (false);
         _tabbarButtonList [_currIndex].Text.color = LM_Singleton<Constants>.Instance.GreyColor;
         _tabbarButtonList [_currIndex].Image.sprite = _tabbarButtonList [_currIndex].Inactive;
 
-		_currIndex = id;
+		_currIndex = index;
 		_header.Init (LM_Singleton<Constants>.Instance.GreenColor, Constants.HeaderNamePrefix + _currIndex);
 		_pageList[_currIndex].SetVisible(true);
 

@@ -96,9 +96,9 @@ public class Selector : Mainpage
         // selected feeling.
         var elements = exerciseList
 
-            .Where(exercise => exercise.PlaceList.Where(places => _placeList.Contains(places))
+            .Where(exercise => exercise.PlaceList.Where(place => _placeList.Contains(place))
 
-            .Any(places => exercise.FeelingList.Any(feeling => _feelingsList.Contains(feeling))));
+            .Any(place => exercise.FeelingList.Any(feeling => _feelingsList.Contains(feeling))));
 
         foreach (var element in elements)
         {
@@ -115,8 +115,8 @@ public class Selector : Mainpage
         }
 
         // The int overload excludes the upper bound: with 3 matches this yields 0, 1 or 2.
-        var randomId = Random.Range(0, _exercises.Count);
-        _currExercise = _exercises[randomId];
+        var randomIndex = Random.Range(0, _exercises.Count);
+        _currExercise = _exercises[randomIndex];
 
         _selectorSheep.sprite = _currExercise.Icon;
 
